@@ -160,23 +160,15 @@ namespace Autodesk.AutoCAD.EditorInput
         private double viewTwist;
 
         // reads an angle in degrees from standard input and gives it in radians;
-        // an empty line or the end of input cancels, as Esc does
+        // an empty line, the end of input or anything but a number cancels, as Esc does
         public PromptDoubleResult GetAngle(string message)
         {
-            while (true)
+            Console.Write(message);
+            if (double.TryParse(Console.ReadLine(), NumberStyles.Float, CultureInfo.InvariantCulture, out double degrees))
             {
-                Console.Write(message);
-                string line = Console.ReadLine();
-                if (string.IsNullOrWhiteSpace(line))
-                {
-                    return new PromptDoubleResult(PromptStatus.Cancel, 0.0);
-                }
-                if (double.TryParse(line, NumberStyles.Float, CultureInfo.InvariantCulture, out double degrees))
-                {
-                    return new PromptDoubleResult(PromptStatus.OK, degrees * Math.PI / 180.0);
-                }
-                Console.WriteLine("Requires valid numeric angle.");
+                return new PromptDoubleResult(PromptStatus.OK, degrees * Math.PI / 180.0);
             }
+            return new PromptDoubleResult(PromptStatus.Cancel, 0.0);
         }
 
         // the current view is handed out as a copy, and changes only through SetCurrentView
