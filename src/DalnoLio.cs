@@ -28,9 +28,11 @@ namespace DalnoLio.Acad
                 return;
             }
 
-            ViewTableRecord view = editor.GetCurrentView();
-            view.ViewTwist = angle.Value;
-            editor.SetCurrentView(view);
+            using (ViewTableRecord view = editor.GetCurrentView())
+            {
+                view.ViewTwist = angle.Value;
+                editor.SetCurrentView(view);
+            }
 
         }  // end of RotateView()
 

@@ -113,7 +113,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
             // VIEWTWIST is the twist of the active document's current view
             if (name.Equals("VIEWTWIST", StringComparison.OrdinalIgnoreCase))
             {
-                return DocumentManager.MdiActiveDocument.Editor.GetCurrentView().ViewTwist;
+                using (ViewTableRecord view = DocumentManager.MdiActiveDocument.Editor.GetCurrentView())
+                {
+                    return view.ViewTwist;
+                }
             }
             return Variables[name];
         }
@@ -186,8 +189,13 @@ namespace Autodesk.AutoCAD.EditorInput
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class ViewTableRecord
+    // AutoCAD's record wraps native memory and must be disposed; here it holds none to release
+    public class ViewTableRecord : IDisposable
     {
         public double ViewTwist { get; set; }
+
+        public void Dispose()
+        {
+        }
     }  // end of ViewTableRecord class
 }  // end of Autodesk.AutoCAD.DatabaseServices namespace
