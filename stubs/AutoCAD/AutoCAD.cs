@@ -34,20 +34,20 @@ namespace Autodesk.AutoCAD.Runtime
     {
         internal static void Main(string[] args)
         {
-            int i = 0;
+            int pluginArg = 0;
             if (args.Length > 2 && args[0].Equals("/p", StringComparison.OrdinalIgnoreCase))
             {
                 Application.SetSystemVariable("CPROFILE", args[1]);
-                i = 2;
+                pluginArg = 2;
             }
-            if (args.Length != i + 1)
+            if (args.Length != pluginArg + 1)
             {
                 Console.Error.WriteLine("usage: AutoCAD [/p PROFILE] PLUGIN.dll");
                 Environment.Exit(2);
             }
 
             // NETLOAD: every public IExtensionApplication is created and initialized
-            Assembly plugin = Assembly.LoadFrom(System.IO.Path.GetFullPath(args[i]));
+            Assembly plugin = Assembly.LoadFrom(System.IO.Path.GetFullPath(args[pluginArg]));
             List<IExtensionApplication> apps = plugin.GetExportedTypes()
                 .Where(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract)
                 .Select(t => (IExtensionApplication)Activator.CreateInstance(t))
@@ -144,7 +144,7 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         OK,
         Cancel,
-    }
+    }  // end of PromptStatus enum
 
     public class PromptDoubleResult
     {
